@@ -9,10 +9,9 @@ public partial class Configurator : Form
 {
     private readonly DataGridView dgv;
     /// <summary>
-    /// The file sits next to the executable. If the process path is unknown, the application base
-    /// directory is used.
+    /// The file sits next to the executable, in the application base directory.
     /// </summary>
-    private readonly string jsonFile = Path.Combine(Path.GetDirectoryName(Environment.ProcessPath) ?? AppContext.BaseDirectory, "Applications.json");
+    private readonly string jsonFile = Path.Combine(AppContext.BaseDirectory, "Applications.json");
     private AppsList csApps = new();
     private string? editingOriginalValue;
     private string? editingNewValue;
@@ -22,7 +21,7 @@ public partial class Configurator : Form
         InitializeComponent();
 
         dgv = DgvApplications;
-        EnableDoubleBuffering(dgv);
+        dgv.EnableDoubleBuffering();
 
         KeyPreview = true;
     }

@@ -130,7 +130,6 @@ partial class Form1
         this.TbDescription.Location = new System.Drawing.Point(3, 33);
         this.TbDescription.Multiline = true;
         this.TbDescription.Name = "TbDescription";
-        this.TbDescription.PlaceholderText = "  describe the problem";
         this.TbDescription.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
         this.TbDescription.Size = new System.Drawing.Size(816, 58);
         this.TbDescription.TabIndex = 13;

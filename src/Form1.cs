@@ -64,7 +64,7 @@ public partial class Form1 : Form
         dgv.AutoGenerateColumns = true;
         dgv.EnableDoubleBuffering();
 
-        var processPath = Environment.ProcessPath;
+        var processPath = Application.ExecutablePath;
         if (!string.IsNullOrWhiteSpace(processPath))
         {
             var fileVersionInfo = FileVersionInfo.GetVersionInfo(processPath);
@@ -168,7 +168,7 @@ public partial class Form1 : Form
             Flp1.SuspendLayout();
             try
             {
-                using var font = new Font("Arial", 12F, FontStyle.Regular, GraphicsUnit.Point);
+                var font = new Font("Arial", 12F, FontStyle.Regular, GraphicsUnit.Point);
 
                 foreach (var data in checkBoxData)
                 {
@@ -206,7 +206,7 @@ public partial class Form1 : Form
         }
 
         // Parse index from checkbox name (Ch_0, Ch_1, etc.)
-        if (!int.TryParse(cb.Name.AsSpan(3), out var index))
+        if (!int.TryParse(cb.Name.Substring(3), out var index))
         {
             return; // Exit early for invalid index
         }
@@ -339,11 +339,11 @@ public partial class Form1 : Form
     {
         if (e.Button == MouseButtons.Left)
         {
-            using var fbd = new FolderBrowserDialog { Multiselect = true };
+            using var fbd = new FolderBrowserDialog();
             if (fbd.ShowDialog() == DialogResult.OK)
             {
-                var addresses = fbd.SelectedPaths; // Capture selected paths
-                UpdateDgvSource(addresses);
+                // net48's dialog picks a single folder.
+                UpdateDgvSource([fbd.SelectedPath]);
             }
         }
     }
@@ -599,9 +599,8 @@ public partial class Form1 : Form
 
     static async Task OpenQuickGuide()
     {
-        // GetDirectoryName returns null for a null ProcessPath, which falls back to the base
-        // directory.
-        var dir = Path.GetDirectoryName(Environment.ProcessPath) ?? AppContext.BaseDirectory;
+        // The guides sit next to the executable, in the application base directory.
+        var dir = AppContext.BaseDirectory;
         // Prefer the localized quick guide when the UI is German, otherwise the English one
         var lang = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
         var fileName = lang.Equals("de", StringComparison.OrdinalIgnoreCase) ? "Kurzanleitung.pdf" : "Quick guide.pdf";

@@ -77,6 +77,7 @@ namespace ZallaLor.Applications
       InstallPath = Helper.FullPathByExeName(exeName) ?? string.Empty;
       WorkingPath = Helper.WorkingDirectory(workingSubPath);
       SpecificData = specificData ?? new List<string>();
+      Version = GetVersionFromExe();
     }
 
     /// <summary>
@@ -173,9 +174,9 @@ namespace ZallaLor.Applications
     {
       BindingList<CSApplication> applications = new BindingList<CSApplication>();
 
-      // The configuration file is looked up next to the running executable; the application base
-      // directory is used when the process path has no directory.
-      string baseDir = Path.GetDirectoryName(Environment.ProcessPath) ?? AppContext.BaseDirectory;
+      // The configuration file is looked up next to the running executable, in the application base
+      // directory.
+      string baseDir = AppContext.BaseDirectory;
       string appsListPath = Path.Combine(baseDir, "Applications.json");
 
       if (File.Exists(appsListPath))
