@@ -353,9 +353,9 @@ namespace ZallaLor.Pcdmis
 
       string lCurrentClassId = "";
 
-      // Matches every key containing the prog ID, e.g. "PCDLRN.Application.13.1" alongside the
-      // version-independent "PCDLRN.Application".
-      IEnumerable<string> lSubKeys = lPcdmisAppList.Where(x => x.Contains("PCDLRN.Application"));
+      // Matches every key containing the prog ID, ignoring case as registry key names do, e.g.
+      // "PCDLRN.Application.13.1" alongside the version-independent "PCDLRN.Application".
+      IEnumerable<string> lSubKeys = lPcdmisAppList.Where(x => x.IndexOf("PCDLRN.Application", StringComparison.OrdinalIgnoreCase) >= 0);
 
       // The version-independent key is read first only to learn which class ID is current; it is
       // never added to the list itself.
@@ -363,7 +363,7 @@ namespace ZallaLor.Pcdmis
       if (lPcdmisInfo != null)
         lCurrentClassId = lPcdmisInfo.ClassId;
 
-      foreach (var lSubKey in lSubKeys.Where(x => !x.Equals("PCDLRN.Application")))
+      foreach (var lSubKey in lSubKeys.Where(x => !x.Equals("PCDLRN.Application", StringComparison.OrdinalIgnoreCase)))
       {
         lPcdmisInfo = FindRegistryInfo(lSubKey, ref lTheRootKey, lCurrentClassId);
         if (lPcdmisInfo != null)
