@@ -46,6 +46,7 @@ partial class Configurator
         // 
         // DgvApplications
         // 
+        DgvApplications.AllowUserToDeleteRows = false;
         DgvApplications.AllowUserToResizeRows = false;
         DgvApplications.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
         DgvApplications.AutoSizeRowsMode = System.Windows.Forms.DataGridViewAutoSizeRowsMode.AllCells;
@@ -143,6 +144,7 @@ partial class Configurator
         Text = "Configure applications";
         FormClosing += Configurator_FormClosing;
         Load += Configurator_Load;
+        KeyDown += Configurator_KeyDown;
         Tlp1.ResumeLayout(false);
         Tlp1.PerformLayout();
         ((System.ComponentModel.ISupportInitialize)DgvApplications).EndInit();

@@ -455,6 +455,10 @@ public partial class Configurator : Form
 
     private void Dgv_CellEndEdit(object sender, DataGridViewCellEventArgs e)
     {
+        // Mono's grid takes a typed-in new row as added when a cell edit ends but leaves its AddNew
+        // pending, and cancelling it on the next move removes the row; ending the edit keeps it.
+        (dgv.DataSource as BindingSource)?.EndEdit();
+
         if (e.RowIndex < 0 || e.ColumnIndex < 0)
         {
             return;
@@ -523,7 +527,9 @@ public partial class Configurator : Form
             return;
         }
 
-        if (e.KeyCode == Keys.Delete)
+        // Mono's grid keeps the focus while a cell is edited and also raises KeyDown for the keys
+        // meant for the editing control, so Delete there is not taken as deleting rows.
+        if (e.KeyCode == Keys.Delete && !((DataGridView)sender).IsCurrentCellInEditMode)
         {
             DataGridView dgv = (DataGridView)sender;
             if (MessageBox.Show(
@@ -534,7 +540,8 @@ public partial class Configurator : Form
             {
                 // Several selected cells can share a row, hence Distinct. Rows are removed from
                 // the highest index down so earlier removals don't shift the indices still to
-                // come. The new-row placeholder is skipped because it can't be removed.
+                // come. The new-row placeholder is skipped because it can't be removed. Rows go
+                // through the binding, as Mono's grid removes only its own row, not the item.
                 foreach (int rowIndex in dgv.SelectedCells
                     .Cast<DataGridViewCell>()
                     .Where(cell => !dgv.Rows[cell.RowIndex].IsNewRow)
@@ -543,7 +550,7 @@ public partial class Configurator : Form
                     .OrderByDescending(index => index)
                     .ToList())
                 {
-                    dgv.Rows.RemoveAt(rowIndex);
+                    ((BindingSource)dgv.DataSource).RemoveAt(rowIndex);
                 }
             }
 
@@ -581,6 +588,9 @@ public partial class Configurator : Form
 
         if (result == DialogResult.Yes)
         {
+            // Mono's grid leaves empty rows behind when rows are typed in; they are not written.
+            csApps.Applications = csApps.Applications.Where(a => !string.IsNullOrWhiteSpace(a.DisplayName) || !string.IsNullOrWhiteSpace(a.ExeName)).ToList();
+
             // An empty application list is never written, so any existing file is left as it was.
             if (csApps?.Applications != null && csApps.Applications.Count > 0)
             {
