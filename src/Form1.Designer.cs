@@ -226,6 +226,7 @@ partial class Form1
         // 
         this.DgvAdditionalData.AllowDrop = true;
         this.DgvAdditionalData.AllowUserToAddRows = false;
+        this.DgvAdditionalData.AllowUserToDeleteRows = false;
         this.DgvAdditionalData.AllowUserToOrderColumns = true;
         this.DgvAdditionalData.AllowUserToResizeColumns = false;
         this.DgvAdditionalData.AllowUserToResizeRows = false;

@@ -266,9 +266,9 @@ public partial class Form1 : Form
                     // Check if the row is a new row placeholder (not committed to DataSource)
                     if (!row.IsNewRow)
                     {
-                        // The grid is bound, so removing a row also removes its item from
-                        // Additional.
-                        dgv.Rows.Remove(row);
+                        // Removed through the binding, so its item also leaves Additional; Mono's
+                        // grid would remove only its own row.
+                        ((BindingSource)dgv.DataSource).Remove(row.DataBoundItem);
                     }
                 }
 
