@@ -272,6 +272,14 @@ public partial class Form1 : Form
                     }
                 }
 
+                // Mono's grid keeps its scroll offset when rows go, so once all rows fit it hid
+                // the first ones with no scroll bar left; making the first row current scrolls
+                // back to the top.
+                if (dgv.Rows.Count > 0)
+                {
+                    dgv.CurrentCell = dgv.Rows[0].Cells[0];
+                }
+
                 // Marked handled only when the user confirmed the deletion.
                 e.Handled = true;
             }

@@ -139,20 +139,28 @@ public class MainWindowTests
   public void DeletingAnAddedItemTakesItOutOfTheReport()
   {
     WriteApps(Apps());
-    var first = WriteFile(NewFolder("added"), "first.txt");
-    var second = WriteFile(NewFolder("added"), "second.txt");
+    var folder = NewFolder("added");
+    var files = new[] { WriteFile(folder, "shot.png"), WriteFile(folder, "note.txt"), WriteFile(folder, "a.log") };
 
     OnUiThread(() =>
     {
       using var form = OpenMainWindow();
-      Call(form, "UpdateDgvSource", new object[] { new[] { first, second } });
       var grid = Get<DataGridView>(form, "DgvAdditionalData");
-      grid.ClearSelection();
-      grid.Rows[0].Selected = true;
+      // The icons add one item per call.
+      foreach (var file in files)
+      {
+        Call(form, "UpdateDgvSource", new object[] { new[] { file } });
+      }
+
+      // Making the last row current scrolls the grid down, as clicking it does.
+      grid.CurrentCell = grid.Rows[2].Cells[0];
       AnswerMessageBox("Yes");
       Call(grid, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+      grid.Refresh();
 
-      Assert.Equal([second], Get<CSApplications>(form, "csApplications").Additional.Select(a => a.Data));
+      var left = new[] { files[0], files[1] };
+      Assert.Equal(left, Get<CSApplications>(form, "csApplications").Additional.Select(a => a.Data));
+      Assert.Equal(left, grid.Rows.Cast<DataGridViewRow>().Where(r => r.Displayed).Select(r => r.Cells[0].Value));
     });
   }
 }
