@@ -267,9 +267,9 @@ public partial class Configurator : Form
                     }
 
                     // SuppressKeyPress keeps the key from also editing the ComboBox text after the
-                    // entry is removed.
-                    e.Handled = true;
-                    e.SuppressKeyPress = true;
+                    // entry is removed; text that names no entry is edited as usual.
+                    e.Handled = removed;
+                    e.SuppressKeyPress = removed;
                     return;
                 }
 
@@ -504,7 +504,8 @@ public partial class Configurator : Form
                         }
                     }
 
-                    if (!currentRowApp.SpecificData!.Contains(newValue))
+                    currentRowApp.SpecificData ??= [];
+                    if (!currentRowApp.SpecificData.Contains(newValue))
                     {
                         currentRowApp.SpecificData.Add(newValue);
                     }

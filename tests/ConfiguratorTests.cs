@@ -60,6 +60,23 @@ public class ConfiguratorTests
   }
 
   [Fact]
+  public void AnEntryTypedForARowWhoseSpecificDataIsNullIsSaved()
+  {
+    WriteApps("{ \"Applications\": [ { \"DisplayName\": \"Alpha\", \"ExeName\": \"alpha\", \"SpecificData\": null } ] }");
+
+    OnUiThread(() =>
+    {
+      var form = Open();
+      var grid = Grid(form);
+      grid.CurrentCell = grid.Rows[0].Cells["SpecificData"];
+      Type(grid, "one.txt", Keys.Shift | Keys.Tab);
+      Close(form, "Yes");
+    });
+
+    Assert.Equal(["one.txt"], Saved()[0].Data);
+  }
+
+  [Fact]
   public void ADeletedRowIsGoneOnlyWhenSavedAndNoLeavesTheFileAsItWas()
   {
     WriteApps(Apps(App("Alpha", "alpha"), App("Beta", "beta", "", "sub/spec.ini")));
