@@ -362,7 +362,7 @@ public partial class Form1 : Form
     /// </summary>
     async void BtConfig_Click([NotNull] object? sender, EventArgs e)
     {
-        var frm = new Configurator();
+        using var frm = new Configurator();
         Hide();
         frm.ShowDialog();
         Show();
@@ -375,7 +375,17 @@ public partial class Form1 : Form
         var previousAdditional = csApplications?.Additional?.ToList() ?? [];
         var previousDescription = csApplications?.ProblemDescription ?? string.Empty;
 
-        await Task.Run(() => { csApplications = new CSApplications(); });
+        try
+        {
+            await Task.Run(() => { csApplications = new CSApplications(); });
+        }
+        catch (Exception ex)
+        {
+            // Reported as in LoadApplicationsAsync; the previous applications stay in place.
+            LbStatus.Text = "Error loading applications.";
+            LogException(ex, "Error reloading applications");
+            return;
+        }
 
         if (csApplications == null)
         {
@@ -400,8 +410,10 @@ public partial class Form1 : Form
             dgv.DataSource = new BindingSource { DataSource = csApplications.Additional };
         }
 
-        // Refresh checkboxes
+        // Refresh checkboxes; the removed ones are disposed to release their handles
+        var oldCheckBoxes = Flp1.Controls.Cast<Control>().ToList();
         Flp1.Controls.Clear();
+        oldCheckBoxes.ForEach(c => c.Dispose());
         var apps = csApplications.Application;
         if (apps.Any(x => x.IsInstalled))
         {
@@ -585,7 +597,7 @@ public partial class Form1 : Form
         {
             // Same path as the Config button, reachable by keyboard even when the button is
             // hidden.
-            var frm = new Configurator();
+            using var frm = new Configurator();
             Hide();
             frm.ShowDialog();
             Show();

@@ -398,6 +398,8 @@ namespace ZallaLor.Pcdmis
             {
               lFileName = lServerPath.Trim('\"');
             }
+
+            lLocalServer32Key.Close();
           }
 
           lCurrentClsIdKey.Close();
